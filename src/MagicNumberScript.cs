@@ -13,6 +13,8 @@ public class MagicNumberScript : MonoBehaviour {
 	public Transform parentNum;
 
 	private int number;
+	// Counts the redraws started, so that one a later answer overtook lays out nothing.
+	private int redraws;
 
 	float			xOff		=	120f;
 	float			yOff		=	-110f;
@@ -221,10 +223,13 @@ public class MagicNumberScript : MonoBehaviour {
 	/// Clears the old cells and lays out a new card with the column count of the current scene.
 	/// </summary>
 	IEnumerator UpdateTable(int[] tbl) {
+		int redraw = ++redraws;
 		UnityUtils.DestroyAllChildren(parentNum.gameObject);
 		// Object.Destroy only takes effect at the end of the frame; the wait makes sure the old
 		// cells are gone before the new ones are added.
 		yield return new WaitForSeconds(0.2f);
+		if (redraw != redraws)
+			yield break;
 		for (int i=0; i < tbl.Length; i++) {
 			GameObject go = (GameObject) Instantiate(numPrefab, Vector3.zero, Quaternion.identity);
 			go.GetComponentInChildren<UILabel>().text = tbl[i].ToString();

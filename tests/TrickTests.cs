@@ -128,6 +128,20 @@ public class TrickTests {
 		}
 	}
 
+	// A second answer within the 0.2 s redraw must leave only the card it asks for.
+	[Fact]
+	public void QuickSecondAnswerShowsOnlyTheNextCard () {
+		FromMenu("MagicNumber60_Click", "btnYes_Click");
+		MagicNumberScript script = (MagicNumberScript) Script();
+		Assert.True(Program.Play("btnYes_Click"));
+		UnityPlayer.Frame(0.1f);
+		Assert.True(Program.Play("btnNo_Click"));
+		Program.Run();
+		Assert.Equal("Table 4", script.lbTable.text);
+		Assert.Equal(29, script.parentNum.childCount);
+		Assert.Equal("56", script.parentNum.GetChild(28).gameObject.GetComponent<UILabel>().text);
+	}
+
 	[Fact]
 	public void SymbolTrickShowsTheChosenSymbolOnMultiplesOfNineThenInTheDialog () {
 		FromMenu("MagicSymbol_Click");
