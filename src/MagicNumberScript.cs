@@ -13,7 +13,7 @@ public class MagicNumberScript : MonoBehaviour {
 	public Transform parentNum;
 
 	private int number;
-	// Counts the redraws started, so that one a later answer overtook lays out nothing.
+	// Counts the redraws started, so that a redraw overtaken by a later answer lays out nothing.
 	private int redraws;
 
 	float			xOff		=	120f;
