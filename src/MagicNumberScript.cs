@@ -93,7 +93,7 @@ public class MagicNumberScript : MonoBehaviour {
 				GameObject go = (GameObject) Instantiate(numPrefab, Vector3.zero, Quaternion.identity);
 				go.GetComponentInChildren<UILabel>().text = lstTable1[i].ToString();
 				go.transform.parent = parentNum;
-				go.transform.localScale = new Vector3(1f, 1f, 1f);
+				go.transform.localScale = Vector3.one;
 				// Ten cells per row, rows going down because yOff is negative. Example: i=23 goes
 				// to column 3, row 2, at (360, -220).
 				go.transform.localPosition = new Vector3((i%10)*xOff, (i/10)*yOff, 0);
@@ -107,7 +107,7 @@ public class MagicNumberScript : MonoBehaviour {
 				GameObject go = (GameObject) Instantiate(numPrefab, Vector3.zero, Quaternion.identity);
 				go.GetComponentInChildren<UILabel>().text = lstNum1[i].ToString();
 				go.transform.parent = parentNum;
-				go.transform.localScale = new Vector3(1f, 1f, 1f);
+				go.transform.localScale = Vector3.one;
 				// Six cells per row. Example: i=13 goes to column 1, row 2, at (120, -220).
 				go.transform.localPosition = new Vector3((i%6)*xOff, (i/6)*yOff, 0);
 			}
@@ -234,7 +234,7 @@ public class MagicNumberScript : MonoBehaviour {
 			GameObject go = (GameObject) Instantiate(numPrefab, Vector3.zero, Quaternion.identity);
 			go.GetComponentInChildren<UILabel>().text = tbl[i].ToString();
 			go.transform.parent = parentNum;
-			go.transform.localScale = new Vector3(1f, 1f, 1f);
+			go.transform.localScale = Vector3.one;
 			switch (Application.loadedLevelName) {
 			case "Magic Number100":
 				go.transform.localPosition = new Vector3((i%10)*xOff, (i/10)*yOff, 0);
